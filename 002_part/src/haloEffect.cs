@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class haloEffect : MonoBehaviour
+{
+	public haloEffect()
+	{
+		rotateSpeed = 5f;
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (this.billboarded == flag)
+		{
+			base.transform.LookAt(Camera.main.transform);
+		}
+		if (this.rotating == flag)
+		{
+			base.transform.Rotate(new Vector3(0f, 0f, 1f), this.rotateSpeed * Time.deltaTime);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
