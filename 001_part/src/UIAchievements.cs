@@ -43,6 +43,7 @@ public class UIAchievements : UIManager {
 
 	public void CloseUI () {
 		TweenAlpha tempAlpha = TweenAlpha.Begin (this.gameObject, 0.5f, 0.0f);
+		EventDelegate.Add (tempAlpha.onFinished, ResetUI, true);
 		TweenTransform tempTween = TweenTransform.Begin (dialogBox, 0.5f, closePoint);
 		tempTween.eventReceiver = gameObject;
 		tempTween.callWhenFinished = "DestroyTween";

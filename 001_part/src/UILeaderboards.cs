@@ -75,7 +75,7 @@ public class UILeaderboards : UIManager {
 	}
 
 	public void CloseUI () {
-		TweenAlpha.Begin (this.gameObject, 0.5f, 0.0f);
+		EventDelegate.Add (TweenAlpha.Begin (this.gameObject, 0.5f, 0.0f).onFinished, ResetUI, true);
 		TweenTransform tempTween = TweenTransform.Begin (dialogBox, 0.5f, closePoint);
 		tempTween.eventReceiver = gameObject;
 		tempTween.callWhenFinished = "DestroyTween";

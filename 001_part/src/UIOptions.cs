@@ -40,7 +40,7 @@ public class UIOptions : UIManager
 
 	public void CloseUI()
 	{
-		TweenAlpha.Begin(base.gameObject, 0.5f, 0f);
+		EventDelegate.Add(TweenAlpha.Begin(base.gameObject, 0.5f, 0f).onFinished, ResetUI, oneShot: true);
 		TweenTransform tweenTransform = TweenTransform.Begin(dialogBox, 0.5f, closePoint);
 		tweenTransform.eventReceiver = base.gameObject;
 		tweenTransform.callWhenFinished = "DestroyTween";
