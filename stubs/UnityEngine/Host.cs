@@ -232,7 +232,7 @@ namespace UnityEngine
         public static bool Call(Component target, string method, params object[] args)
         {
             if (args.Length == 1 && args[0] == null) args = new object[0];
-            MethodInfo m = Find(target.GetType(), method, args.Length) ?? (args.Length == 1 ? Find(target.GetType(), method, 0) : null);
+            MethodInfo m = Method(target.GetType(), method, args.Length) ?? (args.Length == 1 ? Method(target.GetType(), method, 0) : null);
             if (m == null) return false;
             ParameterInfo[] ps = m.GetParameters();
             object[] values = new object[ps.Length];
@@ -249,7 +249,7 @@ namespace UnityEngine
             return true;
         }
 
-        static MethodInfo Find(Type type, string name, int argCount)
+        static MethodInfo Method(Type type, string name, int argCount)
         {
             string key = type.FullName + "." + name;
             MethodInfo[] found;

@@ -176,8 +176,6 @@ namespace UnityEngine
             float s2 = (float)Math.Sqrt(1f + f.z - r.x - u.y) * 2f;
             return new Quaternion((f.x + r.z) / s2, (f.y + u.z) / s2, 0.25f * s2, (r.y - u.x) / s2);
         }
-
-        public override string ToString() { return eulerAngles.ToString(); }
     }
 
     public struct Rect

@@ -31,7 +31,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Host.Clone(original as GameObject ?? ((Component)original).gameObject);
+            return Host.Clone((GameObject)original);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -64,7 +64,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return selfActive; } }
 
         public bool activeInHierarchy
