@@ -49,13 +49,7 @@ public static class PhotonNetwork
     internal static void Send(string callback, params object[] args)
     {
         foreach (GameObject go in Host.objects.ToArray())
-            if (go.activeInHierarchy) Call(go, callback, args);
-    }
-
-    internal static void Call(GameObject go, string method, params object[] args)
-    {
-        foreach (Component c in go.components.ToArray())
-            if (c is MonoBehaviour) Host.Call(c, method, args);
+            if (go.activeInHierarchy) Host.CallAll(go, callback, args);
     }
 
     static void Deliver()
@@ -66,7 +60,7 @@ public static class PhotonNetwork
         if (room == null || Time.time + 0.0001f < nextSerialize) return;
         nextSerialize = Time.time + 1f / sendRateOnSerialize;
         foreach (PhotonView v in Views())
-            if (v.isMine && v.gameObject.activeInHierarchy) Call(v.gameObject, "OnPhotonSerializeView", new PhotonStream(true, null), new PhotonMessageInfo { sender = player });
+            if (v.isMine && v.gameObject.activeInHierarchy) Host.CallAll(v.gameObject, "OnPhotonSerializeView", new PhotonStream(true, null), new PhotonMessageInfo { sender = player });
     }
 
     internal static List<PhotonView> Views()

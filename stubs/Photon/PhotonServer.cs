@@ -48,7 +48,7 @@ public static class PhotonServer
     {
         PhotonPlayer p = Find(name);
         PhotonView cell = PhotonNetwork.Views().Find(v => v.owner == p && p != null);
-        if (cell != null) PhotonNetwork.Call(cell.gameObject, "OnPhotonSerializeView", new PhotonStream(false, new object[] { size, position }), new PhotonMessageInfo { sender = p });
+        if (cell != null) Host.CallAll(cell.gameObject, "OnPhotonSerializeView", new PhotonStream(false, new object[] { size, position }), new PhotonMessageInfo { sender = p });
     }
 
     public static void Rpc(int viewID, string method)

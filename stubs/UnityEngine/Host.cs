@@ -249,6 +249,15 @@ namespace UnityEngine
             return true;
         }
 
+        // Host.Call on each MonoBehaviour of the object; true when any had the method.
+        internal static bool CallAll(GameObject go, string method, params object[] args)
+        {
+            bool received = false;
+            foreach (Component c in go.components.ToArray())
+                if (c is MonoBehaviour && Call(c, method, args)) received = true;
+            return received;
+        }
+
         static MethodInfo Method(Type type, string name, int argCount)
         {
             string key = type.FullName + "." + name;

@@ -129,10 +129,7 @@ namespace UnityEngine
         // Calls the named method, public or not, on each MonoBehaviour here, with 0 or 1 argument.
         public void SendMessage(string methodName, object value = null)
         {
-            bool received = false;
-            foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && Host.Call(c, methodName, value)) received = true;
-            if (!received) Debug.Log("SendMessage " + methodName + " has no receiver on " + name + "!");
+            if (!Host.CallAll(this, methodName, value)) Debug.Log("SendMessage " + methodName + " has no receiver on " + name + "!");
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
