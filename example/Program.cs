@@ -97,7 +97,7 @@ static class Program
         Ngui hud = Ngui.inst;
         Console.WriteLine("HUD load panel: " + (hud.LoadPanel.Visible ? "\"" + hud.LoadPanel.LoadText + "\"" : "hidden"));
         foreach (ScorePanelItem item in hud.ScorePanel.Collection)
-            if (item.VisibleBack) Console.WriteLine("HUD top ten: " + item.Name);
+            if (item.VisibleBack) Console.WriteLine("HUD top ten: " + item.Name + " " + item.Score);
         foreach (NamePanelItem item in hud.NamePanel.Collection)
             Console.WriteLine("HUD name over a cell: " + item.Name + " at " + item.Position);
     }

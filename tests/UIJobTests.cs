@@ -67,6 +67,11 @@ public class UIJobTests
         Assert.Equal(new[] { "000000004", "PlayerName: 4", "x 40", "00:02:16", "000004000" },
             Array.ConvertAll(new[] { row.positionLabel, row.nameLabel, row.multiplierLabel, row.timeLabel, row.scoreLabel }, Text));
         Assert.NotEqual(row.listingFrame.spriteName, boards.entryList[3].GetComponent<UILeaderBoardListing>().listingFrame.spriteName);
+
+        boards.CloseUI();
+        Scene.Run(1f);
+        Assert.False(boards.gameObject.activeSelf);
+        Assert.False(boards.controlsEnabled);
     }
 
     [Fact]

@@ -72,6 +72,7 @@ public class PhotonController : Photon.MonoBehaviour {
                 {
                     var photonPlayer = players[i];
                     item.Name = String.Format("{0}. {1}",i+1,photonPlayer.name);
+                    item.Score = photonPlayer.GetScore();
                     item.VisibleBack = true;
                 }
                 else
@@ -299,7 +300,7 @@ public class PhotonController : Photon.MonoBehaviour {
             if (PhotonNetwork.connected) {
                 PhotonNetwork.GetRoomList();
             } else {
-                PhotonNetwork.ConnectUsingSettings(Parameters.inst.roonHash);
+                PhotonNetwork.ConnectUsingSettings(Parameters.inst.version);
             }
             yield return new WaitForSeconds(5f);
         }

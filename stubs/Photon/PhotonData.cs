@@ -40,6 +40,7 @@ public class PhotonMessageInfo
 public class RoomInfo
 {
     public string name;
+    internal string version;
     internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
     internal int lastId;
     public int playerCount { get { return players.Count; } }

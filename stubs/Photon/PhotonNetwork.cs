@@ -10,6 +10,8 @@ public static class PhotonNetwork
     static readonly HashSet<int> sending = new HashSet<int>(), receiving = new HashSet<int>();
     static List<Action> queue = new List<Action>();
     static float nextSerialize;
+    // The server keeps each game version's rooms apart.
+    static string gameVersion;
 
     public static int sendRate, sendRateOnSerialize;
     public static readonly NetworkingPeer networkingPeer = new NetworkingPeer();
@@ -74,6 +76,7 @@ public static class PhotonNetwork
     {
         if (connected || connectionStateDetailed == PeerState.Connecting) return;
         connectionStateDetailed = PeerState.Connecting;
+        PhotonNetwork.gameVersion = gameVersion;
         Later(() =>
         {
             connectionStateDetailed = PeerState.JoinedLobby;
@@ -94,14 +97,14 @@ public static class PhotonNetwork
         Later(() => Send("OnDisconnectedFromPhoton"));
     }
 
-    public static RoomInfo[] GetRoomList() { return new List<RoomInfo>(rooms.Values).ToArray(); }
+    public static RoomInfo[] GetRoomList() { return new List<RoomInfo>(rooms.Values).FindAll(r => r.version == gameVersion).ToArray(); }
 
     public static void CreateRoom(string roomName)
     {
         Later(() =>
         {
             if (rooms.ContainsKey(roomName)) Send("OnPhotonCreateRoomFailed");
-            else Enter(rooms[roomName] = new Room { name = roomName }, "OnCreatedRoom", "OnJoinedRoom");
+            else Enter(rooms[roomName] = new Room { name = roomName, version = gameVersion }, "OnCreatedRoom", "OnJoinedRoom");
         });
     }
 
@@ -109,7 +112,7 @@ public static class PhotonNetwork
     {
         Later(() =>
         {
-            if (rooms.ContainsKey(roomName)) Enter(rooms[roomName], "OnJoinedRoom");
+            if (rooms.ContainsKey(roomName) && rooms[roomName].version == gameVersion) Enter(rooms[roomName], "OnJoinedRoom");
             else Send("OnPhotonJoinRoomFailed");
         });
     }
