@@ -11,7 +11,7 @@ public class Parameters : MonoBehaviour
     public static Rect tempRect = new Rect();
 
     public string version = "1.0";
-    public string roonHash = "cells1";
+    public string roomHash = "cells1";
     public Camera nguiCam;
 
     public float sizeBoard = 20f;
@@ -98,7 +98,7 @@ public class Parameters : MonoBehaviour
     /// <summary>
     /// The groups under the main camera's view; widened by one group on each side when asked.
     /// </summary>
-    public int[] GetCameraGrops(bool widen)
+    public int[] GetCameraGroups(bool widen)
     {
         Camera cam = Camera.main;
         float height = cam.orthographicSize * 2f;

@@ -172,7 +172,7 @@ public class PhotonController : Photon.MonoBehaviour {
                 PhotonNetwork.SetReceivingEnabled(i, false);
             }
 
-            int[] camGroup = Parameters.inst.GetCameraGrops(false);
+            int[] camGroup = Parameters.inst.GetCameraGroups(false);
 
             foreach (KeyValuePair<int, int> item in food) { 
                 Vector2 pos = new Vector2(item.Key, item.Value);
@@ -319,7 +319,7 @@ public class PhotonController : Photon.MonoBehaviour {
          foreach (RoomInfo room in rooms) {
              string[] roomParameters = room.name.Split('_');
 
-             if (Parameters.inst.roonHash != roomParameters[0]) {
+             if (Parameters.inst.roomHash != roomParameters[0]) {
                  continue;
              }
 
@@ -344,7 +344,7 @@ public class PhotonController : Photon.MonoBehaviour {
         Debug.Log("MyCreateRoom");
 		Ngui.inst.LoadPanel.LoadText = "Create Room";
         var hash = UnityEngine.Random.Range(0, 10000000) + "r1";
-        PhotonNetwork.CreateRoom(Parameters.inst.roonHash + "_" + hash);
+        PhotonNetwork.CreateRoom(Parameters.inst.roomHash + "_" + hash);
     }
 
     public void OnJoinedLobby() {
@@ -367,10 +367,10 @@ public class PhotonController : Photon.MonoBehaviour {
         SpawnFirstVirus();
         InvokeRepeating("SpawnVirusRandomCheck", Parameters.inst.virusSpawnDelay, Parameters.inst.virusSpawnDelay);
 
-        InvokeRepeating("OpedSpawnDialod",1f,1f);
+        InvokeRepeating("OpenSpawnDialog",1f,1f);
     }
 
-    public void OpedSpawnDialod() {
+    public void OpenSpawnDialog() {
         if (PhotonNetwork.room != null && players.Count == 0 && !UIController.inst.startDialog.isActiveAndEnabled) {
             UIController.inst.startDialog.OpenUI();
         }

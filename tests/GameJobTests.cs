@@ -20,7 +20,7 @@ public class GameJobTests
         Assert.Equal("Connecting to server...", Ngui.inst.LoadPanel.LoadText);
         Scene.Run(6f);
         string room = PhotonNetwork.room.name;
-        Assert.StartsWith(Parameters.inst.roonHash + "_", room);
+        Assert.StartsWith(Parameters.inst.roomHash + "_", room);
         Assert.False(Ngui.inst.LoadPanel.Visible);
 
         PhotonServer.Join("Ann", 0);
@@ -38,7 +38,7 @@ public class GameJobTests
         Assert.True(PhotonController.inst.food.Count > 290);
         Assert.Contains("RPC CreateInitFood to Ann: float[", Scene.Output(() => { PhotonServer.Join("Ann", 0); Scene.Run(0.1f); }));
 
-        int[] seen = Parameters.inst.GetCameraGrops(false);
+        int[] seen = Parameters.inst.GetCameraGroups(false);
         HashSet<int> shown = new HashSet<int>();
         foreach (Transform food in PhotonController.inst.transform)
             shown.Add(food.GetComponent<Player>().foodIndex);
