@@ -26,9 +26,9 @@ public class NetworkJelly : Photon.MonoBehaviour {
         }
         if (stream.isWriting) {
             stream.SendNext(player.size);
-            Vector2 suka = (Vector2)transform.position;
+            Vector2 position = transform.position;
 
-            stream.SendNext(suka);
+            stream.SendNext(position);
         } else {
             correctSize = (int)(stream.ReceiveNext());
             Vector2 nextPos = (Vector2)stream.ReceiveNext();
@@ -55,22 +55,22 @@ public class NetworkJelly : Photon.MonoBehaviour {
             float  scale = player.scale;
 
             Rect rect = new Rect(0f, 0f, scale, scale);
-            rect.center = (Vector2)transform.position;
-            int [] sexGroup = Parameters.inst.GetGroups(rect);
+            rect.center = transform.position;
+            int [] newGroups = Parameters.inst.GetGroups(rect);
             Parameters.tempRect = rect;
 
-            if (!Parameters.CompareArrays(oldGroups, sexGroup)) {
+            if (!Parameters.CompareArrays(oldGroups, newGroups)) {
                 
                 foreach (var current_group in oldGroups) { 
                     PhotonNetwork.SetSendingEnabled(current_group, false);
                 }
 
-                foreach (var new_group in sexGroup)  {
+                foreach (var new_group in newGroups)  {
                     PhotonNetwork.SetSendingEnabled(new_group, true);
                 }
                 
-                oldGroups = sexGroup;
-                photonView.group = Parameters.inst.GetGroup((Vector2)transform.position);
+                oldGroups = newGroups;
+                photonView.group = Parameters.inst.GetGroup(transform.position);
             }
         }
 
@@ -84,9 +84,9 @@ public class NetworkJelly : Photon.MonoBehaviour {
                 transform.GetChild(0).gameObject.SetActive(false);
 
             } else {
-                var playerComponenet = GetComponent<Player>();
-                if (playerComponenet != null) {
-                    if (!playerComponenet.enabled) {
+                var playerComponent = GetComponent<Player>();
+                if (playerComponent != null) {
+                    if (!playerComponent.enabled) {
                         GetComponent<Player>().enabled = true;
                         GetComponent<Collider2D>().enabled = true;
                         transform.GetChild(0).gameObject.SetActive(true);

@@ -5,7 +5,7 @@ public class Player : Photon.MonoBehaviour {
 
     public int foodIndex;
     private int _size = 1;
-    private SpriteRenderer ro;
+    private SpriteRenderer spriteRenderer;
     private NamePanelItem itemUI;
 
     public int size {
@@ -15,8 +15,8 @@ public class Player : Photon.MonoBehaviour {
         set {
             _size = Mathf.Clamp(value, 1, Parameters.inst.playerSizeMax);
             transform.localScale = new Vector3(scale, scale, 1);
-            if (ro != null) {
-                ro.sortingOrder = _size;
+            if (spriteRenderer != null) {
+                spriteRenderer.sortingOrder = _size;
             }
         }
     }
@@ -40,7 +40,7 @@ public class Player : Photon.MonoBehaviour {
     }
 
     void Awake() {
-        ro = GetComponentInChildren<SpriteRenderer>();
+        spriteRenderer = GetComponentInChildren<SpriteRenderer>();
         size = 1;
 	}
 
