@@ -7,7 +7,7 @@ public class GameController : MonoBehaviour
     /// Cells owned by this client, shared by every instance; camera, score and commands all read
     /// it.
     /// </summary>
-    private static List<Player> colliders = new List<Player>();
+    private static List<Player> players = new List<Player>();
     public static Vector2 mousePosition = Vector2.zero;
     public static Vector2 joysticDelta = Vector2.zero;
     public static float speedCoef = 1f; 
@@ -24,15 +24,15 @@ public class GameController : MonoBehaviour
 
     public static int numPlayers
     {
-        get { return colliders.Count; }
+        get { return players.Count; }
     }
 
     public static void AddPlayer(Player pl)
     {
-        colliders.Add(pl);
+        players.Add(pl);
         
         // The first cell sets the target so cells don't head for the origin.
-        if (colliders.Count == 1)
+        if (players.Count == 1)
         {
         	mousePosition = pl.transform.position;
         }
@@ -40,7 +40,7 @@ public class GameController : MonoBehaviour
     
     public static void RemovePlayer(Player pl)
     {
-        colliders.Remove(pl);
+        players.Remove(pl);
     }
     
     public void Delenie()
@@ -48,9 +48,9 @@ public class GameController : MonoBehaviour
         Debug.Log("Delenie");
     
         // Count is cached, so cells added during the loop aren't reached this pass.
-        for (int i = 0, cnt = colliders.Count; i < cnt; i++)
+        for (int i = 0, cnt = players.Count; i < cnt; i++)
         {
-            colliders[i].GetComponent<PlayerController>().ButtonW();
+            players[i].GetComponent<PlayerController>().ButtonW();
         }
     }
 
@@ -58,9 +58,9 @@ public class GameController : MonoBehaviour
     {
         Debug.Log("CreateMass");
 
-        for (int i = 0, cnt = colliders.Count; i < cnt; i++)
+        for (int i = 0, cnt = players.Count; i < cnt; i++)
         {
-            colliders[i].GetComponent<PlayerController>().ButtonSpace();
+            players[i].GetComponent<PlayerController>().ButtonSpace();
         }
     }
 
@@ -69,14 +69,14 @@ public class GameController : MonoBehaviour
     /// </summary>
     Player GetMostPlayer()
     {
-        if (colliders.Count > 0)
+        if (players.Count > 0)
         {
-            Player pl = colliders[0];
-            for (int i = 1, cnt = colliders.Count; i < cnt; i++)
+            Player pl = players[0];
+            for (int i = 1, cnt = players.Count; i < cnt; i++)
             {
-                if (colliders[i].size > pl.size)
+                if (players[i].size > pl.size)
                 {
-                    pl = colliders[i];
+                    pl = players[i];
                 }
             }
             return pl;
@@ -98,7 +98,7 @@ public class GameController : MonoBehaviour
     }
 
     float sizeAll;
-    bool isJousticPres;
+    bool isJoystickPressed;
     bool isPress;
 
     void Update()
@@ -122,14 +122,14 @@ public class GameController : MonoBehaviour
         	}
         	mousePosition = massCenter + joysticDelta.normalized * length;
             joysticDelta = Vector2.zero;
-          	isJousticPres = true;
+          	isJoystickPressed = true;
           	lastDir = (mousePosition-massCenter).normalized;
         }
         else
         {
-            if (isJousticPres)
+            if (isJoystickPressed)
             {
-                isJousticPres = false;
+                isJoystickPressed = false;
                 // After joystick release the target snaps once to the largest cell so cells stop.
                 mousePosition = massCenter;
             }
@@ -140,7 +140,7 @@ public class GameController : MonoBehaviour
                 
     	    	Vector3 mouse = Input.mousePosition;
     	    	mouse.z = 10;
-    	    	mousePosition = (Vector2)Camera.main.ScreenToWorldPoint(mouse);
+    	    	mousePosition = Camera.main.ScreenToWorldPoint(mouse);
           		lastDir = (mousePosition-massCenter).normalized;
           	}
           		
@@ -166,9 +166,9 @@ public class GameController : MonoBehaviour
 
     public static bool IsMinePlayer(Player pl)
     {
-        for (int i = 0, cnt = colliders.Count; i < cnt; i++)
+        for (int i = 0, cnt = players.Count; i < cnt; i++)
         {
-            if (colliders[i] == pl)
+            if (players[i] == pl)
             {
                 return true;
             }
@@ -178,19 +178,19 @@ public class GameController : MonoBehaviour
 
     void RefreshCamera()
     {
-        if (colliders.Count == 0)
+        if (players.Count == 0)
             return;
 
-        Player pl = colliders[0];
+        Player pl = players[0];
         Vector2 pos = pl.transform.position;
         float offset = pl.scale * 0.5f;
         // Scale is a cell's diameter, so the rect starts as its bounding square.
         rect = new Rect(pos.x-offset, pos.y-offset, offset*2, offset*2);
         sizeOfPlayers = pl.size;
 
-        for (int i = 1, cnt = colliders.Count; i < cnt; i++)
+        for (int i = 1, cnt = players.Count; i < cnt; i++)
         {
-            pl = colliders[i];
+            pl = players[i];
             offset = pl.scale * 0.5f;
             pos = pl.transform.position;
             rect.xMin = Mathf.Min(pos.x-offset, rect.xMin);
@@ -227,10 +227,10 @@ public class GameController : MonoBehaviour
 
         // Lerp clamps, so sizeAll at or above playerScaleMax gives sizeMax.
         Camera.main.orthographicSize = Mathf.Lerp(sizeMin, sizeMax, sizeAll/Parameters.inst.playerScaleMax); 
-        Vector3 pos1 = rect.center;
+        Vector3 cameraPosition = rect.center;
         // Keep the camera's own depth so the scene stays in view.
-        pos1.z = Camera.main.transform.position.z;
-        Camera.main.transform.position = pos1;
+        cameraPosition.z = Camera.main.transform.position.z;
+        Camera.main.transform.position = cameraPosition;
     }
 
 }
