@@ -60,17 +60,17 @@ public class PhotonController : Photon.MonoBehaviour {
 
         while (true)
         {
-            PhotonPlayer[] players = PhotonNetwork.playerList;
-            Array.Sort(players, new PlayerSortReverserClass());
+            PhotonPlayer[] roomPlayers = PhotonNetwork.playerList;
+            Array.Sort(roomPlayers, new PlayerSortReverserClass());
 
-            int numPlayers = players.Length;
+            int numPlayers = roomPlayers.Length;
 
             for (int i = 0,count = Ngui.inst.ScorePanel.Collection.Count; i < count; i++)
             {
                 var item = Ngui.inst.ScorePanel.Collection.GetItem(i);
                 if (i < numPlayers)
                 {
-                    var photonPlayer = players[i];
+                    var photonPlayer = roomPlayers[i];
                     item.Name = String.Format("{0}. {1}",i+1,photonPlayer.name);
                     item.Score = photonPlayer.GetScore();
                     item.VisibleBack = true;
@@ -89,16 +89,16 @@ public class PhotonController : Photon.MonoBehaviour {
         while (true) {
             yield return null;
 
-            var renderLength = renderFood.ToArray();
-            if (renderLength.Length > 10) {
+            var foodToRender = renderFood.ToArray();
+            if (foodToRender.Length > 10) {
                 for (int i = 0; i < 10; i++) {
-                    var posSet = renderLength[i];
+                    var posSet = foodToRender[i];
                     renderFood.Remove(posSet);
                     CreateFoodGO(posSet, (int)posSet.x);
                 }
-            } else if (renderLength.Length > 0) {
-                for (int i = 0; i < renderLength.Length; i++) {
-                    var posSet = renderLength[i];
+            } else if (foodToRender.Length > 0) {
+                for (int i = 0; i < foodToRender.Length; i++) {
+                    var posSet = foodToRender[i];
                     renderFood.Remove(posSet);
                     CreateFoodGO(posSet, (int)posSet.x);
                 }
@@ -210,32 +210,29 @@ public class PhotonController : Photon.MonoBehaviour {
                 }
             }
            
-            foreach (int enableRev in camGroup) {
-                PhotonNetwork.SetReceivingEnabled(enableRev, true);
+            foreach (int group in camGroup) {
+                PhotonNetwork.SetReceivingEnabled(group, true);
             }
 		}
     }
 
     public void OnPhotonPlayerConnected(PhotonPlayer player) {
         Debug.Log("OnPhotonPlayerConnected: " + player);
-        int foodCount = food.Count * 2;
-
-        float[] hs = new float[foodCount];
+        float[] coords = new float[food.Count * 2];
         int v = 0;
         foreach (KeyValuePair<int, int> item in food) {
             Vector2 pos = new Vector2(item.Key,item.Value);
-            Vector3 foodPos = pos;
-            hs.SetValue(foodPos.x / 1000, v);
-            hs.SetValue(foodPos.y / 1000, v+1);
+            coords.SetValue(pos.x / 1000, v);
+            coords.SetValue(pos.y / 1000, v+1);
             v += 2;
         }
-        photonView.RPC("CreateInitFood", player, hs);
+        photonView.RPC("CreateInitFood", player, coords);
     }
 
     [RPC]
-    void CreateInitFood(float[] ht) {
-        for (int i = 0; i + 1 < ht.Length; i++) {
-            Vector2 vec = new Vector2(ht[i], ht[i + 1]);
+    void CreateInitFood(float[] coords) {
+        for (int i = 0; i + 1 < coords.Length; i++) {
+            Vector2 vec = new Vector2(coords[i], coords[i + 1]);
             i++;
             CreateFood(vec);
         }
@@ -260,8 +257,7 @@ public class PhotonController : Photon.MonoBehaviour {
     public GameObject SpawnVirus(Vector3 pos) {
         if (PhotonNetwork.isMasterClient) {
 
-            var bob = PhotonNetwork.InstantiateSceneObject("VirusPrefab", pos, Quaternion.identity, 0, null);
-            return bob;
+            return PhotonNetwork.InstantiateSceneObject("VirusPrefab", pos, Quaternion.identity, 0, null);
         }
 
         return null;
@@ -284,8 +280,7 @@ public class PhotonController : Photon.MonoBehaviour {
 
     public GameObject CreatePartOfPlayer(Vector3 pos)
     {
-        GameObject player = PhotonNetwork.Instantiate("PlayerPart", pos, Quaternion.identity, 0);
-        return player;
+        return PhotonNetwork.Instantiate("PlayerPart", pos, Quaternion.identity, 0);
     }
 
 	public GameObject CreatePlayer(Vector3 pos) {
