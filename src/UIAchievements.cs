@@ -18,7 +18,7 @@ public class UIAchievements : UIManager {
 	public void OpenUI () {
 		// Activated first, since tweens on an inactive object do not advance.
 		NGUITools.SetActive(this.gameObject, true);
-		TweenAlpha tempAlpha = TweenAlpha.Begin (this.gameObject, 1.0f, 1.0f);
+		TweenAlpha.Begin (this.gameObject, 1.0f, 1.0f);
 		TweenTransform tempTween = TweenTransform.Begin (dialogBox, 0.8f, openPoint);
 		tempTween.eventReceiver = gameObject;
 		// Controls stay off until the slide ends; InitUI then removes the tween and enables them.
@@ -53,7 +53,6 @@ public class UIAchievements : UIManager {
 	void DestroyTween ()
 	{
 		// Removes the TweenTransform left on dialogBox once a slide ends.
-		TweenTransform tempTween = dialogBox.GetComponent<TweenTransform>();
-		Destroy(tempTween);
+		Destroy(dialogBox.GetComponent<TweenTransform>());
 	}
 }

@@ -27,7 +27,7 @@ public class UIConfirmDialog : UIManager {
 
 		// Must be active before the tweens start or they will not advance.
 		NGUITools.SetActive(this.gameObject, true);
-		TweenAlpha tempAlpha = TweenAlpha.Begin (this.gameObject, 0.5f, 1.0f);
+		TweenAlpha.Begin (this.gameObject, 0.5f, 1.0f);
 		TweenTransform tempTween = TweenTransform.Begin (mainDialog, 0.5f, openPoint);
 		tempTween.eventReceiver = gameObject;
 		// Controls are enabled only after the 0.5 s slide ends.
@@ -57,7 +57,6 @@ public class UIConfirmDialog : UIManager {
 
 	void DestroyTween ()
 	{
-		TweenTransform tempTween = mainDialog.GetComponent<TweenTransform>();
-		Destroy(tempTween);
+		Destroy(mainDialog.GetComponent<TweenTransform>());
 	}
 }

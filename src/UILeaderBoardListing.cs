@@ -39,8 +39,7 @@ public class UILeaderBoardListing : MonoBehaviour {
 		int theMinutes = (_seconds % 3600) / 60;
 		// What is left after whole hours and minutes, always 0 to 59 for non-negative input.
 		int theSeconds = _seconds - ((theHours * 3600) + (theMinutes * 60));
-		string longOutput = theHours.ToString("D2") + ":" + theMinutes.ToString("D2") + ":" + theSeconds.ToString("D2");
-		return longOutput;
+		return theHours.ToString("D2") + ":" + theMinutes.ToString("D2") + ":" + theSeconds.ToString("D2");
 	}
 
 }

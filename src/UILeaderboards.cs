@@ -87,7 +87,6 @@ public class UILeaderboards : UIManager {
 	/// </summary>
 	void DestroyTween ()
 	{
-		TweenTransform tempTween = dialogBox.GetComponent<TweenTransform>();
-		Destroy(tempTween);
+		Destroy(dialogBox.GetComponent<TweenTransform>());
 	}
 }

@@ -49,7 +49,6 @@ public class UIMissions : UIManager
 
 	private void DestroyTween()
 	{
-		TweenTransform component = dialogBox.GetComponent<TweenTransform>();
-		Object.Destroy(component);
+		Object.Destroy(dialogBox.GetComponent<TweenTransform>());
 	}
 }

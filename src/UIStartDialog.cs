@@ -77,8 +77,7 @@ public class UIStartDialog : UIManager
 
 	private void DestroyTween()
 	{
-		TweenTransform component = mainDialog.GetComponent<TweenTransform>();
-		Object.Destroy(component);
+		Object.Destroy(mainDialog.GetComponent<TweenTransform>());
 	}
 
 	public void InitPlayerName()

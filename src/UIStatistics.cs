@@ -91,7 +91,6 @@ public class UIStatistics : UIManager
 
 	private void DestroyTween()
 	{
-		TweenTransform component = mainDialog.GetComponent<TweenTransform>();
-		Object.Destroy(component);
+		Object.Destroy(mainDialog.GetComponent<TweenTransform>());
 	}
 }

@@ -87,7 +87,6 @@ public class UIStore : UIManager
 
 	private void DestroyTween()
 	{
-		TweenTransform component = mainDialog.GetComponent<TweenTransform>();
-		Object.Destroy(component);
+		Object.Destroy(mainDialog.GetComponent<TweenTransform>());
 	}
 }

@@ -116,8 +116,7 @@ public class UIUpgrades : UIManager {
 	}
 	
 	void DestroyTween(){
-		TweenTransform tt2 = mainDialog.GetComponent<TweenTransform>();
-		Destroy(tt2);
+		Destroy(mainDialog.GetComponent<TweenTransform>());
 	}
 	
 }
