@@ -11,12 +11,11 @@ public partial class haloEffect : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (this.billboarded == flag)
+		if (this.billboarded)
 		{
 			base.transform.LookAt(Camera.main.transform);
 		}
-		if (this.rotating == flag)
+		if (this.rotating)
 		{
 			base.transform.Rotate(new Vector3(0f, 0f, 1f), this.rotateSpeed * Time.deltaTime);
 		}
