@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on: the board's grid, cell sizes, the score order, steering, the
+// The rules the game rests on: the board's grid, cell sizes, the score order, steering, the
 // camera's rect and what a cell may eat.
 public class RuleTests
 {

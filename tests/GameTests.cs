@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game's own: rooms, food, viruses, cells, camera, HUD and syncing.
-public class GameJobTests
+// The game's own: rooms, food, viruses, cells, camera, HUD and syncing.
+public class GameTests
 {
     static Player Cell(string owner)
     {

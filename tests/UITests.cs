@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the menus, dialogs, widgets and effects.
-public class UIJobTests
+// The menus, dialogs, widgets and effects.
+public class UITests
 {
     static string Text(UILabel label) { return label.text; }
 
