@@ -192,15 +192,15 @@ public class PhotonController : Photon.MonoBehaviour {
             }
 
             //removeFood
-            foreach (Transform post in transform) {
-                int foodGroup = Parameters.inst.GetGroup(post.position);
+            foreach (Transform foodTransform in transform) {
+                int foodGroup = Parameters.inst.GetGroup(foodTransform.position);
                 if (!camGroup.Contains(foodGroup)) {
 
                     if (renderGroup.Contains(foodGroup)) {
                         renderGroup.Remove(foodGroup);
                     }
 
-                    Destroy(post.gameObject);
+                    Destroy(foodTransform.gameObject);
                 }
             }
 
